@@ -28,6 +28,7 @@ public class pause : MonoBehaviour {
 				}
 				if(GUI.Button (new Rect(Screen.width/2 - Screen.width / 16, Screen.height/2 - Screen.height / 16 + 140 , Screen.width / 8, Screen.height /8), "Main Menu"))
 				{
+					Time.timeScale = 1;
 					Application.LoadLevel(0);
 				}
 				if(GUI.Button (new Rect(Screen.width/2 - Screen.width / 16, Screen.height/2 - Screen.height / 16 + 280, Screen.width / 8, Screen.height /8), "Quit"))
