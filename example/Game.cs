@@ -106,8 +106,8 @@ public static class Game {
 		Make ("firePoint", "Untagged", 0.8f, 0.2f, 0, 0, p.transform);
 		var w = p.AddComponent<weapon> ();
 		(w.laserSpeed, w.aud1, w.aud2) = (20, Clip ("laser"), Clip ("laserAuto"));
-		w.laser = Body (Host.Prefab (Make ("laser", "laser", 0, 0, 0.5f, 0.2f))).gameObject.AddComponent<laser> ().GetComponent<Rigidbody2D> ();
-		w.laserAuto = Body (Host.Prefab (Make ("laserAuto", "laser", 0, 0, 0.5f, 0.2f))).gameObject.AddComponent<laser> ().GetComponent<Rigidbody2D> ();
+		w.laser = Prefab<laser> (Make ("laser", "laser", 0, 0, 0.5f, 0.2f));
+		w.laserAuto = Prefab<laser> (Make ("laserAuto", "laser", 0, 0, 0.5f, 0.2f));
 		var bar = p.AddComponent<healthBar> ();
 		(bar.progressBarEmpty, bar.progressBarFull) = (new Texture2D (1, 1), new Texture2D (1, 1));
 		p.AddComponent<pause> ();
@@ -117,19 +117,19 @@ public static class Game {
 		cam.AddComponent<cameraFollow> ().player = p.transform;
 
 		var e = Make ("enemy", "enemy", 30, 1, 1, 1.2f);
-		Body (e).gameObject.AddComponent<Animator> ();
+		e.AddComponent<Rigidbody2D> ();
+		e.AddComponent<Animator> ();
 		var en = e.AddComponent<enemy> ();
 		(en.moveSpeed, en.player, en.aud1, en.aud2) = (2, p.transform, Clip ("hit"), Clip ("enemyDeath"));
-		en.briefcase = Body (Host.Prefab (Make ("briefcase", "Untagged", 0, 0, 0.4f, 0.4f)));
-		en.briefcase.gameObject.AddComponent<briefcase> ();
-		en.health = Body (Host.Prefab (HealthPickup (0, 0)));
+		en.briefcase = Prefab<briefcase> (Make ("briefcase", "Untagged", 0, 0, 0.4f, 0.4f));
+		en.health = Prefab<healthPickup> (Make ("healthUpgrade", "healthUpgrade", 0, 0, 0.6f, 0.4f));
 		Make ("enemyFirePoint", "Untagged", 0.8f, 0.2f, 0, 0, e.transform);
 		var sight = Trigger ("sight", "Untagged", 0, 0, 10, 3, e.transform);
 		sight.layer = Sight;
 		en.detect = sight.AddComponent<enemyDetect> ();
 		en.childCol = sight.GetComponent<Collider2D> ();
 
-		HealthPickup (6, 1);
+		Make ("healthUpgrade", "healthUpgrade", 6, 1, 0.6f, 0.4f).AddComponent<healthPickup> ();
 		Make ("weaponUpgrade", "weaponUpgrade", 8, 1, 0.6f, 0.4f).AddComponent<weaponPickup> ();
 		Trigger ("goo", "Untagged", -6, 1, 2, 1).AddComponent<KillArea> ();
 		Make ("pit", "Untagged", 20, -20, 80, 1).AddComponent<fallDeath> ();
@@ -138,13 +138,9 @@ public static class Game {
 		Trigger ("changeAudio", "changeAudio", 18, 2, 1, 4);
 	}
 
-	static GameObject HealthPickup (float x, float y) {
-		var g = Make ("healthUpgrade", "healthUpgrade", x, y, 0.6f, 0.4f);
-		g.AddComponent<healthPickup> ();
-		return g;
-	}
-
-	static Rigidbody2D Body (GameObject g) {
+	// a prefab with its script and a body, out of the scene
+	static Rigidbody2D Prefab<T> (GameObject g) where T : MonoBehaviour, new() {
+		Host.Prefab (g).AddComponent<T> ();
 		return g.AddComponent<Rigidbody2D> ();
 	}
 

@@ -26,8 +26,7 @@ namespace UnityEngine {
 			var part = 1 - (float)System.Math.Exp (-Time.deltaTime / smoothTime);
 			var d = target - current;
 			var step = new Vector3 (d.x * part, d.y * part, d.z * part);
-			if (Time.deltaTime > 0)
-				velocity = new Vector3 (step.x / Time.deltaTime, step.y / Time.deltaTime, step.z / Time.deltaTime);
+			velocity = new Vector3 (step.x / Time.deltaTime, step.y / Time.deltaTime, step.z / Time.deltaTime);
 			return current + step;
 		}
 	}
