@@ -37,12 +37,12 @@ public class playerController : MonoBehaviour {
 		velocity = GetComponent<Rigidbody2D> ().velocity.x;
 		anim.SetFloat ("vSpeed", GetComponent<Rigidbody2D>().velocity.y);
 
-		if (grounded == true && Input.GetKeyDown (KeyCode.S)) {
+		if (grounded == true && Input.GetKey (KeyCode.S)) {
 						crouched = true;
 						anim.SetBool ("crouch", true);
 				}
 		
-		if (grounded == true && Input.GetKeyUp (KeyCode.S)) {
+		if (grounded == true && !Input.GetKey (KeyCode.S)) {
 			
 			crouched = false;
 			anim.SetBool ("crouch", false);
@@ -67,7 +67,7 @@ public class playerController : MonoBehaviour {
 
 	void Update()
 	{	
-		if (crouched == false && grounded == true && Input.GetKeyDown(KeyCode.Space)) {
+		if (crouched == false && grounded == true && Time.timeScale > 0 && Input.GetKeyDown(KeyCode.Space)) {
 						AudioSource.PlayClipAtPoint (jump, transform.position);
 						anim.SetBool ("Ground", false);
 

@@ -66,6 +66,13 @@ public class GameTests {
 		Host.sounds.Clear ();
 		Game.Frames (1, 0, "Space");
 		Assert.False (Played ("jump"));
+		// crouch and jump keys while paused
+		Game.Start (1);
+		Game.Frames (1, 0, "S", "Escape");
+		Game.Frames (1, 0, "Space");
+		Game.Frames (1, 0, "Escape");
+		Game.Frames (1, 1);
+		Assert.True (!Player.crouched && Player.transform.position.x > 0 && !Played ("jump") && Body ("character").velocity.y == 0);
 	}
 
 	[Fact]
@@ -87,6 +94,12 @@ public class GameTests {
 			Game.Frames (1, 0, "Fire1");
 		}
 		Assert.Equal (4, Lasers ());
+		Game.Start (1);
+		Game.Frames (1, 0, "Escape");
+		Game.Frames (1, 0, "Fire1");
+		Player.GetComponent<weapon> ().fireRate = 1;
+		Game.Frames (1, 0, "Fire1");
+		Assert.Equal (0, Lasers ());
 	}
 
 	[Fact]

@@ -35,7 +35,7 @@ public class weapon : MonoBehaviour {
     {
         if (fireRate == 0)
         {
-            if (Input.GetButtonDown("Fire1"))
+            if (Time.timeScale > 0 && Input.GetButtonDown("Fire1"))
             {
                 getCount = GameObject.FindGameObjectsWithTag("laser");
                 int laserObj = getCount.Length;
@@ -49,7 +49,7 @@ public class weapon : MonoBehaviour {
         }
         else
         {
-            if (Input.GetButton("Fire1") && Time.time > timeToFire)
+            if (Time.timeScale > 0 && Input.GetButton("Fire1") && Time.time > timeToFire)
             {
                 timeToFire = Time.time + 0.16f / fireRate;
                 AudioSource.PlayClipAtPoint(aud2, player.transform.position);

@@ -13,7 +13,7 @@ namespace UnityEngine {
 		public static bool GetButton (string name) { return now.Contains (name); }
 		public static bool GetButtonDown (string name) { return now.Contains (name) && !before.Contains (name); }
 		public static bool GetKeyDown (KeyCode key) { return GetButtonDown (key.ToString ()); }
-		public static bool GetKeyUp (KeyCode key) { return before.Contains (key.ToString ()) && !now.Contains (key.ToString ()); }
+		public static bool GetKey (KeyCode key) { return GetButton (key.ToString ()); }
 	}
 
 	public static class Time {
