@@ -15,7 +15,7 @@ public class weapon : MonoBehaviour {
     private float timeToFire;
     private Transform firePoint;
     private playerController player;
-    private GameObject[] getCount;
+    private GameObject[] lasers;
 
     public AudioClip aud1;
 
@@ -37,10 +37,9 @@ public class weapon : MonoBehaviour {
         {
             if (Time.timeScale > 0 && Input.GetButtonDown("Fire1"))
             {
-                getCount = GameObject.FindGameObjectsWithTag("laser");
-                int laserObj = getCount.Length;
+                lasers = GameObject.FindGameObjectsWithTag("laser");
 
-                if (laserObj <= 3 )
+                if (lasers.Length <= 3 )
                 {
                     AudioSource.PlayClipAtPoint(aud1, player.transform.position);
                     shoot();
