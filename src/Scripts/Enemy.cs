@@ -152,7 +152,7 @@ public class enemy : MonoBehaviour {
 		
 		int rand = Random.Range(0,10);
 		if (rand == 6 || rand == 7 || rand == 8) {
-						Rigidbody2D healthSpawner = Instantiate (health, rb.position, Quaternion.Euler (new Vector3 (0, 0, 0))) as Rigidbody2D;
+						Instantiate (health, rb.position, Quaternion.Euler (new Vector3 (0, 0, 0)));
 				}
 
 		Destroy (this.gameObject);	
