@@ -21,7 +21,6 @@ public class cameraFollow : MonoBehaviour {
 		{	
 			
 			float vertExtent = Camera.main.orthographicSize *2;
-			float horzExtent = vertExtent * Screen.width/Screen.height;
 
 			if(player.transform.position.y > transform.position.y || player.transform.position.y < transform.position.y - vertExtent / 3)
 			{	
